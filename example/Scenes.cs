@@ -159,7 +159,7 @@ public static class Scenes
         mh.PlayerPositions = new[] { new Vector3(0, 0, 0), new Vector3(5, 0, -5) };
         mh.PlayerRotations = new[] { new Vector3(0, 0, 0), new Vector3(0, 90, 0) };
         Labels(mh);
-        Add<DirectionArrow>("Arrow", true, Obj("ArrowHolder"));
+        mh.Arrow = Add<DirectionArrow>("Arrow", true, Obj("ArrowHolder"));
         Add<HorizontalBarrier>("Barrier");
         Labels(Add<Notification>("Notification", false));
     }

@@ -251,6 +251,7 @@ public class GameManager : MonoBehaviour
     }
     public void Endgame(string reason) {
         Ads.Interstitials();
+        ReasonMissionFail.text = reason;
         Time.timeScale = 0;
         ParkingBtn.SetActive(false);
         Paused = true;
@@ -314,6 +315,7 @@ public class GameManager : MonoBehaviour
        
         ActivateCars(false);
         Wingame.gameObject.SetActive(true);
+        GT.GameWin(Scores);
     }
     public void EnableDisable(bool val) {
         // Paused is always the inverse of whether the HUD is enabled.

@@ -77,6 +77,7 @@ public class GameTimer : MonoBehaviour {
     {
     }
     public void GameWin(int scores) {
+        CurrentTime = Time.time - startTime;
         // The score is the remaining seconds times 10, so 42.5 seconds left gives 425.
         Scores = timer * 10;
         ScoreWin.text = Scores.ToString("F0");

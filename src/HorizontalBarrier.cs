@@ -46,7 +46,8 @@ public class HorizontalBarrier : MonoBehaviour
             }
             if (xVal > 0)
             {
-                if (transform.localEulerAngles.x < 0)
+                // Passing 0 on the way up shows as a small angle, below the 300 of the lowered barrier.
+                if (transform.localEulerAngles.x < 300)
                 {
                     stopperd = true;
                     timer = 0;

@@ -13,6 +13,7 @@ public class MissionHandler : MonoBehaviour
     public GameObject ActiveLevel;
     public GameObject[] PlayercarPrefab;
     public UILabel CurrentLevel;
+    public DirectionArrow Arrow;
     // Start is called before the first frame update
     void Start()
     {
@@ -38,6 +39,8 @@ public class MissionHandler : MonoBehaviour
         Player.transform.position = PlayerPositions[CurrentMission - 1];
         Player.transform.localEulerAngles = PlayerRotations[CurrentMission - 1];
         ActiveLevel = Levels[CurrentMission - 1];
+        Arrow.AC = Player;
+        Arrow.Rotate(ActiveLevel.transform.Find("park 1"));
     }
     public void NextMission() {
         Levels[CurrentMission-1].SetActive(false);
