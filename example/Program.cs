@@ -38,6 +38,7 @@ public static class Host
             {
                 case "": return;
                 case "wait": Engine.Run(Number(arg)); break;
+                case "load" when !Engine.Scenes.Exists(s => s.Name == arg): Console.WriteLine("unknown scene: " + arg); break;
                 case "load": Engine.Load(arg); Engine.Frame(); break;
                 case "pref": PlayerPrefs.SetString(arg.Split(' ')[0], arg.Split(' ', 2)[1]); break;
                 case "move":

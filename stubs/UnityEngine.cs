@@ -270,14 +270,14 @@ namespace UnityEngine
             Scene = name;
             Pending = null;
             Scenes.Find(s => s.Name == name).Build();
-            foreach (var b in Behaviours().Where(b => !b.awoken && b.gameObject.activeInHierarchy)) Awake(b);
+            Wake();
         }
 
         public static GameObject Find(string name) => Objects.FirstOrDefault(o => o.name == name);
 
         public static void Run(float seconds)
         {
-            for (float t = 0; t < seconds - FrameTime / 2; t += FrameTime) Frame();
+            for (int i = (int)Math.Round(seconds / FrameTime); i > 0; i--) Frame();
         }
 
         // Awake, then Start before the first Update; FixedUpdate and triggers only while time runs.
@@ -285,7 +285,7 @@ namespace UnityEngine
         {
             Time.deltaTime = FrameTime * Time.timeScale;
             Time.time += Time.deltaTime;
-            foreach (var b in Behaviours().Where(b => !b.awoken && b.gameObject.activeInHierarchy)) Awake(b);
+            Wake();
             foreach (var b in Live(false)) { b.started = true; Call(b, "Start"); }
             if (Time.timeScale > 0)
             {
@@ -304,7 +304,10 @@ namespace UnityEngine
             if (Pending != null) Load(Pending);
         }
 
-        static void Awake(MonoBehaviour b) { b.awoken = true; Call(b, "Awake"); }
+        static void Wake()
+        {
+            foreach (var b in Behaviours().Where(b => !b.awoken && b.gameObject.activeInHierarchy)) { b.awoken = true; Call(b, "Awake"); }
+        }
         static List<MonoBehaviour> Behaviours() => Objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
         static IEnumerable<MonoBehaviour> Live(bool started) => Behaviours().Where(b => b.awoken && b.started == started && b.enabled && b.gameObject.activeInHierarchy);
 
