@@ -149,6 +149,7 @@ public class InputOptions : MonoBehaviour
             }
 
             RCC_Settings.Instance.useSteeringWheelForSteering = true;
+            RCC_Settings.Instance.useAccelerometerForSteering = false;
 
             Offs[0].SetActive(true);
             Offs[1].SetActive(false);

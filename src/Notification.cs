@@ -21,6 +21,7 @@ public class Notification : MonoBehaviour
         gameObject.SetActive(true);
         MyLabel.text = abc;
         Move = true;
+        CancelInvoke("Disapear");
         Invoke("Disapear", 1);
     }
     void Disapear() {

@@ -237,6 +237,12 @@ public class GameTests
         Assert.False(Find("pause").activeSelf);
         Assert.True(RCC_Settings.Instance.useAccelerometerForSteering);
         Assert.Equal(-490, Find("HudElements 9").transform.localPosition.x);
+        Host.Do("GameManager.PauseGame");
+        Host.Do("InputOptions.OpenInputControls");
+        Host.Do("InputOptions.InputOption_steer");
+        Host.Do("InputOptions.Cancel");
+        Assert.True(RCC_Settings.Instance.useSteeringWheelForSteering);
+        Assert.False(RCC_Settings.Instance.useAccelerometerForSteering);
         Find("SL").GetComponent<UISlider>().value = 0.3f;
         Host.Do("InputOptions.ChangeIntensity");
         Assert.Equal(0.3f, PlayerPrefs.GetFloat("Intensity"));
