@@ -17,9 +17,9 @@ public class Notification : MonoBehaviour
     /// <summary>
     /// Shows the text for one second, then hides the object.
     /// </summary>
-    public void MyText(string abc) {
+    public void MyText(string message) {
         gameObject.SetActive(true);
-        MyLabel.text = abc;
+        MyLabel.text = message;
         Move = true;
         CancelInvoke("Disapear");
         Invoke("Disapear", 1);
