@@ -5,8 +5,7 @@ public class MenuManager : MonoBehaviour
     void Start()
     {
             // Marks the first collection entry as collected every time the menu opens.
-            string ActiveCover = "InCollection1";
-            PlayerPrefs.SetString(ActiveCover, "Collected");
+            PlayerPrefs.SetString("InCollection1", "Collected");
     }
     
     // Update is called once per frame
